@@ -118,7 +118,8 @@ public class MainScript : MonoBehaviour
 	
 	/// <summary>
 	/// Leaves the board by destroying every tile object of the current grid. CardArray still holds
-	/// the card entries, but their GameOb references now point to destroyed objects.
+	/// the card entries, but their GameOb references now point to destroyed objects. Their face-up
+	/// state and a half-made pair are cleared, so the next game doesn't inherit them.
 	/// </summary>
 	void EndGameEarly()
 	{
@@ -128,8 +129,9 @@ public class MainScript : MonoBehaviour
 		foreach (card x in CardArray)
 		{
 			Destroy(x.GameOb);
+			x.inPlay = false;
 		}
-		
+		CheckCardArray = new card[0];
 	}
 	
 	
@@ -145,8 +147,9 @@ public class MainScript : MonoBehaviour
 		
 		if (GUI.Button(new Rect(100,300,600,150),currentLanguage.menuOpt1,"menuButton-aligned"))
 		{
-			StartCoroutine(SetTiles(3,4));
+			// The menu closes first: it swaps in the plain background, which SetTiles then replaces.
 			OpenIntroMenu(false);
+			StartCoroutine(SetTiles(3,4));
 		}
 		// Drawing with GUI.enabled false greys out the 5x6 and 7x8 buttons, so only the 3x4 board
 		// can be started from this menu.
@@ -1029,8 +1032,9 @@ public class MainScript : MonoBehaviour
 		
 		matchesMade ++;
 		
-		// Only add cards that aren't already unlocked
-		
+		// Only add cards that aren't already unlocked. The card from the pool is the one unlocked,
+		// not the copy that stood for its partner.
+		firstCard = potentialCards[firstCard.UID];
 		if (!UnlockedCards.Contains(firstCard) && !UnlockedCards.Contains(secondCard))
 		{
 			AddCardToActive(firstCard,activeCards);
