@@ -96,15 +96,22 @@ namespace UnityEngine
 		/// <summary>
 		/// Set by the host: the text file that keeps the values between runs, a "key TAB value" line each.
 		/// </summary>
-		public static string file;
+		public static string file
+		{
+			get { return path; }
+			set
+			{
+				path = value;
+				values = null;
+			}
+		}
+		static string path;
 		static Dictionary<string, string> values;
-		static string readFrom;
 
 		static Dictionary<string, string> Values()
 		{
-			if (readFrom != file)
+			if (values == null)
 			{
-				readFrom = file;
 				values = new Dictionary<string, string>();
 				if (File.Exists(file))
 				{
