@@ -82,9 +82,9 @@ public class MainScript : MonoBehaviour
 		{
 			actualTime += Time.deltaTime;
 			
-			// Minutes are whole minutes and seconds are zero-padded. For example, 75.4 seconds
+			// Minutes and seconds are whole, and seconds are zero-padded. For example, 75.6 seconds
 			// shows as "1:15".
-			formattedTime = string.Format("{0:0}:{1:00}", Mathf.Floor(actualTime/60), actualTime%60);
+			formattedTime = string.Format("{0:0}:{1:00}", Mathf.Floor(actualTime/60), Mathf.Floor(actualTime%60));
 		}
 		
 		

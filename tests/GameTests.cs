@@ -95,7 +95,7 @@ public class GameTests : IDisposable
 	public void SmallBoardIsPlayedToTheScoreCard()
 	{
 		Start();
-		var board = Run("click 400 375", "wait 6", "show");
+		var board = Run("click 400 375", "wait 6.5", "show");
 		Assert.Contains("Background backgroundImage", board);
 		Assert.Contains("Box 15,15,250,50 \"Time: 0:06\" Timer", board);
 		var tiles = Tiles();
@@ -125,7 +125,7 @@ public class GameTests : IDisposable
 		var shownTime = Text(Control(score, "Label 550,380,150,100")).Split(':').Select(int.Parse).ToArray();
 		var seconds = shownTime[0] * 60 + shownTime[1];
 		var points = int.Parse(Text(Control(score, "Label 550,480,150,100")));
-		Assert.InRange(points, (int)(6 / (7 * (seconds + .5f)) * 10000), (int)(6 / (7 * (seconds - .5f)) * 10000));
+		Assert.InRange(points, (int)(6 / (7 * (seconds + 1f)) * 10000), (int)(6 / (7f * seconds) * 10000));
 
 		Assert.Contains(Run("click 400 760", "wait 0.1", "show"), l => l.Contains("Choose your tiles"));
 	}
