@@ -17,7 +17,7 @@ public class Player
 	MainScript main;
 
 	/// <summary>
-	/// Loads the scene, starting from an empty one, calls MainScript's Main and Start and runs one frame.
+	/// Loads the scene, starting from an empty one, calls MainScript's Start and runs one frame.
 	/// </summary>
 	public Player(bool android, int width, int height, string prefsFile)
 	{
@@ -50,7 +50,6 @@ public class Player
 		background.SetInScene(true);
 		script.SetInScene(true);
 
-		main.SendMessage("Main");
 		main.SendMessage("Start");
 		Frame();
 	}

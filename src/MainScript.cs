@@ -64,6 +64,8 @@ public class MainScript : MonoBehaviour
 	
 	void Start()
 	{
+		// The engine doesn't call Main on a C# behaviour, so the English strings are filled here.
+		Main();
 		// Load our language selection
 		currentLanguage = languageEnglish;
 		// Run our  initial setup
