@@ -208,8 +208,8 @@ public class MainScript : MonoBehaviour
 	
 	void BuildCardPool(TextAsset TabSeperatedValues, Dictionary<string,card> cardPool)
 	{
-		// Split each line into an array
-		var source = TabSeperatedValues.ToString().Split('\n');
+		// Split each line into an array, skipping empty lines such as the one after a final newline
+		var source = TabSeperatedValues.ToString().Split(new[] {'\n'}, System.StringSplitOptions.RemoveEmptyEntries);
 		
 		// For each line in the array
 		foreach (string x in source)
