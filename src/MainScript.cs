@@ -121,7 +121,8 @@ public class MainScript : MonoBehaviour
 	/// <summary>
 	/// Leaves the board by destroying every tile object of the current grid. CardArray still holds
 	/// the card entries, but their GameOb references now point to destroyed objects. Their face-up
-	/// state and a half-made pair are cleared, so the next game doesn't inherit them.
+	/// state and a half-made pair are cleared, so the next game doesn't inherit them. Slots not dealt
+	/// yet are still empty.
 	/// </summary>
 	void EndGameEarly()
 	{
@@ -130,10 +131,14 @@ public class MainScript : MonoBehaviour
 		
 		foreach (card x in CardArray)
 		{
+			if (x == null)
+				continue;
 			Destroy(x.GameOb);
 			x.inPlay = false;
 		}
-		CheckCardArray = new card[0];
+		// A half-made pair is dropped. A full pair is still being compared and clears itself.
+		if (CheckCardArray.Length == 1)
+			CheckCardArray = new card[0];
 	}
 	
 	
@@ -714,12 +719,21 @@ public class MainScript : MonoBehaviour
 		
 		//Pulls one card from our created card-set, attaches it to an object
 		var cardIndex = 0;
+		var board = CardArray;
 		
 		// Loops twice to create the grid
 		for (var y = 0; y < ySize; y++)
 		{
 			for (var x = 0; x < xSize; x++)
 			{
+				// Once the game is left, or a new game has replaced this board, the tiles not yet
+				// dealt are destroyed instead.
+				if (!InGame || CardArray != board)
+				{
+					Destroy(itemHold[cardIndex].GameOb);
+					cardIndex++;
+					continue;
+				}
 				// Sets card array to cards from card set
 				CardArray[x,y] = itemHold[cardIndex];
 				cardIndex++;

@@ -53,6 +53,23 @@ public class GameTests : IDisposable
 		return lines.Single(l => l.StartsWith(start));
 	}
 
+	/// <summary>
+	/// Plays eight more games, each left with the back key. The picture's tiles, where dealt, must
+	/// turn and match, and another tile must turn after them.
+	/// </summary>
+	void MatchInLaterGames(string texture)
+	{
+		for (var game = 0; game < 8; game++)
+		{
+			Run("click 400 375", "wait 6");
+			var tiles = Tiles().Where(t => t.texture == texture).ToArray();
+			for (var i = 0; i < tiles.Length; i += 2)
+				Assert.Contains(Run(Click(tiles[i]), Click(tiles[i + 1]), "wait 1"), l => l.StartsWith("A+ from"));
+			Assert.Contains(Run(Click(Tiles()[0])), l => l.StartsWith("First Card In"));
+			Run("back", "wait 0.1");
+		}
+	}
+
 	public void Dispose()
 	{
 		File.Delete(prefsFile);
@@ -134,16 +151,31 @@ public class GameTests : IDisposable
 	public void BackKeyEndsTheGame()
 	{
 		Start();
-		Run("click 400 375", "wait 6");
-		Run(Click(Tiles()[0]), "wait 1");
+		// During the deal, it leaves no tile behind.
+		Run("click 400 375", "wait 1");
+		var dealing = Run("back", "wait 6", "show");
+		Assert.Contains(dealing, l => l.Contains("Choose your tiles"));
+		Assert.DoesNotContain(dealing, l => l.StartsWith("Tile ") || l.Contains("Exception"));
 
+		Run("click 400 375", "wait 6");
+		Assert.Equal(12, Tiles().Length);
+		var locked = Tiles().First(t => t.texture != "card/1" && t.texture != "card/2");
+		Run(Click(locked), "wait 1");
 		var intro = Run("back", "wait 0.1", "show");
 		Assert.Contains(intro, l => l.Contains("Choose your tiles"));
 		Assert.DoesNotContain(intro, l => l.StartsWith("Tile "));
 
 		// The tile left up in the ended game is no half of a pair in the next.
 		Run("click 400 375", "wait 6");
+		var pair = Tiles().GroupBy(t => t.texture).First().ToArray();
+		Assert.Contains(Run(Click(pair[0])), l => l.StartsWith("First Card In"));
+		// Back in the pause after a match, and a new game at once, still give tiles that turn.
+		Run(Click(pair[1]), "back", "click 400 375", "wait 6");
 		Assert.Contains(Run(Click(Tiles()[0])), l => l.StartsWith("First Card In"));
+		Run("back", "wait 0.1");
+
+		// The locked card left up is dealt face down again, and turns.
+		MatchInLaterGames(locked.texture);
 	}
 
 	[Fact]
@@ -182,6 +214,8 @@ public class GameTests : IDisposable
 		Run("click 400 375", "wait 6");
 		var locked = Tiles().GroupBy(t => t.texture).First(p => p.Key != "card/1" && p.Key != "card/2");
 		Run(Click(locked.Last()), Click(locked.First()), "wait 1", "back");
+		// Matched first through its copy, the card is still unlocked only once in later games.
+		MatchInLaterGames(locked.Key);
 		Assert.EndsWith("," + locked.Key.Substring("card/".Length), File.ReadAllText(prefsFile).Trim());
 		Assert.Contains(locked.Key, Text(Control(Run("click 400 885", "wait 0.1", "show"), "SelectionGrid ")));
 
