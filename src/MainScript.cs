@@ -700,14 +700,14 @@ public class MainScript : MonoBehaviour
 		}
 		
 		// The Fisher-Yates pass runs once per column. Random.Range with int arguments excludes the
-		// upper bound.
+		// upper bound, so t+1 lets a card stay where it is.
 		for ( int i = 0; i < xSize; i++)
 		{
 			var t = itemHold.Length-1 ;
 			
 			while (t > 0)	
 			{
-				int r = Random.Range(0,t);
+				int r = Random.Range(0,t+1);
 				
 				//swap it
 				var tmp = itemHold[t];
@@ -991,6 +991,13 @@ public class MainScript : MonoBehaviour
 						// Open Score Card
 						OpenGame(false);
 						OpenScoreCard(true);
+						// The finished board's tiles are no longer needed.
+						foreach (card x in CardArray)
+						{
+							if (x == null)
+								continue;
+							Destroy(x.GameOb);
+						}
 					}
 					
 					// The pair buffer is cleared only after the delays, so no third tile can join
