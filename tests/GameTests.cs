@@ -159,6 +159,7 @@ public class GameTests : IDisposable
 
 		Run("click 400 375", "wait 6");
 		Assert.Equal(12, Tiles().Length);
+		// Of a picture's two tiles, show lists the card itself first and its copy second.
 		var locked = Tiles().First(t => t.texture != "card/1" && t.texture != "card/2");
 		Run(Click(locked), "wait 1");
 		var intro = Run("back", "wait 0.1", "show");
