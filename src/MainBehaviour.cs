@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 /// <summary>
 /// Start, Update and Main are empty virtual hooks, so a derived behaviour must override them to do
 /// any work.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 /// <summary>
 /// Serializable so Unity can edit cards in the Inspector; references and strings start null, num
 /// and UIDint at zero, inPlay false.

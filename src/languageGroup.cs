@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 /// <summary>
 /// Serializable so Unity can show and save each language's strings in the Inspector; every field
 /// starts null until assigned there.
