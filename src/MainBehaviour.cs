@@ -7,10 +7,6 @@ using UnityEngine;
 [Serializable()]
 public class MainBehaviour : MonoBehaviour
 {
-    public MainBehaviour()
-    {
-    }
-
     public virtual void Start()
     {
     }

@@ -7,35 +7,35 @@ using UnityEngine;
 [Serializable()]
 public class card
 {
-    public GameObject GameOb = default(GameObject);
+    public GameObject GameOb;
 
-    public int num = default(int);
+    public int num;
 
-    public bool inPlay = default(bool);
+    public bool inPlay;
 
-    public string UID = default(string);
+    public string UID;
 
-    public int UIDint = default(int);
+    public int UIDint;
 
     /// <summary>
     /// CardImage is the thumbnail on the card, FullImage the larger view of the same artwork.
     /// </summary>
-    public Texture CardImage = default(Texture);
+    public Texture CardImage;
 
-    public Texture FullImage = default(Texture);
+    public Texture FullImage;
 
-    public string ImageName = default(string);
+    public string ImageName;
 
-    public string ImageDescription = default(string);
+    public string ImageDescription;
 
-    public string ImageUrl = default(string);
+    public string ImageUrl;
 
-    public string ArtistName = default(string);
+    public string ArtistName;
 
-    public string ArtistUrl = default(string);
+    public string ArtistUrl;
 
-    public string ArtistContact = default(string);
+    public string ArtistContact;
 
-    public string PhotoCredit = default(string);
+    public string PhotoCredit;
 
 }

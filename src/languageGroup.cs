@@ -7,50 +7,50 @@ using UnityEngine;
 [Serializable()]
 public class languageGroup
 {
-    public string gameName = default(string);
+    public string gameName;
 
-    public string menuText = default(string);
+    public string menuText;
 
-    public string menuOpt1 = default(string);
+    public string menuOpt1;
 
-    public string menuOpt2 = default(string);
+    public string menuOpt2;
 
-    public string menuOpt3 = default(string);
+    public string menuOpt3;
 
-    public string menuArtList = default(string);
+    public string menuArtList;
 
-    public string menuHelp = default(string);
+    public string menuHelp;
 
     /// <summary>
     /// Swapping languages means filling a second instance with the same fields, so a missing entry
     /// stays null rather than falling back to another language.
     /// </summary>
-    public string helpText = default(string);
+    public string helpText;
 
-    public string close = default(string);
+    public string close;
 
-    public string moves = default(string);
+    public string moves;
 
-    public string timePassed = default(string);
+    public string timePassed;
 
-    public string scoreLabel = default(string);
+    public string scoreLabel;
 
-    public string numOfMatches = default(string);
+    public string numOfMatches;
 
-    public string numOfAttempts = default(string);
+    public string numOfAttempts;
 
-    public string timeTaken = default(string);
+    public string timeTaken;
 
-    public string totalScore = default(string);
+    public string totalScore;
 
-    public string playAgain = default(string);
+    public string playAgain;
 
-    public string back = default(string);
+    public string back;
 
-    public string webSite = default(string);
+    public string webSite;
 
-    public string contact = default(string);
+    public string contact;
 
-    public string commissions = default(string);
+    public string commissions;
 
 }
