@@ -269,9 +269,7 @@ public class MainScript : MonoBehaviour
 		{
 			foreach (var s in sourceCards)
 			{
-				int a = int.Parse(s.Key);
-				
-				if (a < 3)
+				if (int.Parse(s.Key) < 3)
 				{
 					AddCardToActive(s.Value,targetCards);
 				}
@@ -342,10 +340,9 @@ public class MainScript : MonoBehaviour
 		
 		var i = 0;
 		
-		foreach (var texture in UnlockedCards)
+		foreach (var unlockedCard in UnlockedCards)
 		{
-			var selectedTex = texture.CardImage;
-			textureArrays[i] = selectedTex;
+			textureArrays[i] = unlockedCard.CardImage;
 			
 			i++;
 		}
@@ -579,7 +576,7 @@ public class MainScript : MonoBehaviour
 		Camera.main.transform.position = new Vector3(0, -(ySize * .6f)/2, - ((ySize + 1)*.6f/2) *Mathf.Sqrt(3));
 		
 		// Columns are 0.45 apart and centred on x = 0. For example, 3 columns start at x = -0.45.
-		var startPos = new Vector3((float)0-((xSize -1)  * .45f/2),-.6f,0);
+		var startPos = new Vector3(-((xSize -1)  * .45f/2),-.6f,0);
 
 		foreach (var t in UnlockedCards)
 		{
@@ -623,8 +620,7 @@ public class MainScript : MonoBehaviour
 						Vector3 rotMatVec = rotMat.eulerAngles;
     					// A y rotation of 180 degrees starts every tile face down. RotateCard
     					// later adds another 180 degrees to reveal it.
-    					int tempAngle = 180;
-    					rotMatVec.y = tempAngle;
+    					rotMatVec.y = 180;
 						rotMat.eulerAngles = rotMatVec;
 						
 						itemHold[i].GameOb.transform.rotation = rotMat;
@@ -641,8 +637,7 @@ public class MainScript : MonoBehaviour
 						
 						var rotMat2 = itemHold[i+1].GameOb.transform.rotation;
 						Vector3 rotMatVec2 = rotMat2.eulerAngles;
-    					int tempAngle2 = 180;
-    					rotMatVec2.y = tempAngle2;
+    					rotMatVec2.y = 180;
 						rotMat2.eulerAngles = rotMatVec2;
 						
 						itemHold[i+1].GameOb.transform.rotation = rotMat2;
@@ -672,8 +667,7 @@ public class MainScript : MonoBehaviour
 						
 						var rotMat = itemHold[i].GameOb.transform.rotation;
 						Vector3 rotMatVec = rotMat.eulerAngles;
-    					int tempAngle = 180;
-    					rotMatVec.y = tempAngle;
+    					rotMatVec.y = 180;
 						rotMat.eulerAngles = rotMatVec;
 						
 						itemHold[i].GameOb.transform.rotation = rotMat;
@@ -685,8 +679,7 @@ public class MainScript : MonoBehaviour
 						
 						var rotMat2 = itemHold[i+1].GameOb.transform.rotation;
 						Vector3 rotMatVec2 = rotMat2.eulerAngles;
-    					int tempAngle2 = 180;
-    					rotMatVec2.y = tempAngle2;
+    					rotMatVec2.y = 180;
 						rotMat2.eulerAngles = rotMatVec2;
 						
 						itemHold[i+1].GameOb.transform.rotation = rotMat2;
@@ -824,8 +817,6 @@ public class MainScript : MonoBehaviour
 		RaycastHit hit = new RaycastHit();
 		Ray ray;
 		
-		card selectedCard;
-		
 		
 		if (Application.platform == RuntimePlatform.Android)
 		{
@@ -842,8 +833,7 @@ public class MainScript : MonoBehaviour
 						// with each card's GameOb.
 						if (hit.collider.transform.parent.gameObject == c.GameOb)
 						{
-							selectedCard = c;
-							return selectedCard;
+							return c;
 						}
 					}
 				}
@@ -861,8 +851,7 @@ public class MainScript : MonoBehaviour
 					{
 						if (hit.collider.transform.parent.gameObject == c.GameOb)
 						{
-							selectedCard = c;
-							return selectedCard;
+							return c;
 						}
 					}
 				}
