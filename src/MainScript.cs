@@ -64,8 +64,7 @@ public class MainScript : MonoBehaviour
 	
 	void Start()
 	{
-		// The engine doesn't call Main on a C# behaviour, so the English strings are filled here.
-		Main();
+		FillEnglishLanguage();
 		// Load our language selection
 		currentLanguage = languageEnglish;
 		// Run our  initial setup
@@ -336,13 +335,13 @@ public class MainScript : MonoBehaviour
 		
 		
 		
-		Texture[] textureArrays = new Texture[UnlockedCards.Length];
+		Texture[] cardImages = new Texture[UnlockedCards.Length];
 		
 		var i = 0;
 		
 		foreach (var unlockedCard in UnlockedCards)
 		{
-			textureArrays[i] = unlockedCard.CardImage;
+			cardImages[i] = unlockedCard.CardImage;
 			
 			i++;
 		}
@@ -353,9 +352,9 @@ public class MainScript : MonoBehaviour
 
 		// The division is integer division before Ceil, and one extra row is always added. For
 		// example, 9 textures give 9/4 = 2 rows plus 1, so the height is 3*270 = 810.
-		var scrollCalc = (1 + Mathf.Ceil(textureArrays.Length / 4)) * 270;
+		var scrollCalc = (1 + Mathf.Ceil(cardImages.Length / 4)) * 270;
 
-		ArtListPosition = GUI.BeginScrollView(new Rect(25,300,750,600),ArtListPosition, new Rect(0,0,730,scrollCalc));		ArtInt = GUI.SelectionGrid(new Rect(0,0,730,scrollCalc),ArtInt, textureArrays, 4,"ArtList");
+		ArtListPosition = GUI.BeginScrollView(new Rect(25,300,750,600),ArtListPosition, new Rect(0,0,730,scrollCalc));		ArtInt = GUI.SelectionGrid(new Rect(0,0,730,scrollCalc),ArtInt, cardImages, 4,"ArtList");
 		
 		GUI.EndScrollView();
 		
@@ -891,11 +890,11 @@ public class MainScript : MonoBehaviour
 	}
 	
 	// This method is used to rotate our card when it's selected
-	IEnumerator RotateCard(GameObject card, float rate)
+	IEnumerator RotateCard(GameObject cardObject, float rate)
 	{
 		float i = 0;
 		
-		Vector3 currentRotation = card.transform.eulerAngles;
+		Vector3 currentRotation = cardObject.transform.eulerAngles;
 
 		while (i < 1 )
 		{
@@ -905,11 +904,11 @@ public class MainScript : MonoBehaviour
 
 			// Sine easing makes the flip fast at first and slow at the end. A 0.5 rate means about
 			// half a second per 180 degrees.
-			card.transform.eulerAngles = Vector3.Lerp(currentRotation,currentRotation + new Vector3(0,180,0),Mathf.Sin(i * Mathf.PI * 0.5f));
+			cardObject.transform.eulerAngles = Vector3.Lerp(currentRotation,currentRotation + new Vector3(0,180,0),Mathf.Sin(i * Mathf.PI * 0.5f));
 
 			yield return null;
 
-			card.transform.eulerAngles = currentRotation + new Vector3(0,180,0);
+			cardObject.transform.eulerAngles = currentRotation + new Vector3(0,180,0);
 		}
 		
 		
@@ -1050,9 +1049,9 @@ public class MainScript : MonoBehaviour
 		if (!UnlockedCards.Contains(firstCard) && !UnlockedCards.Contains(secondCard))
 		{
 			AddCardToActive(firstCard,activeCards);
-			var unlockedCardsBuiltin = new List<card>(UnlockedCards);
-			unlockedCardsBuiltin.Add(firstCard);
-			UnlockedCards = unlockedCardsBuiltin.ToArray();
+			var unlockedCardsList = new List<card>(UnlockedCards);
+			unlockedCardsList.Add(firstCard);
+			UnlockedCards = unlockedCardsList.ToArray();
 		}
 	}
 	IEnumerator SendToPosition( GameObject objectToSend, Vector3 targetPos, float rate)
@@ -1077,7 +1076,7 @@ public class MainScript : MonoBehaviour
 	#endregion
 
 	
-	void Main(){
+	void FillEnglishLanguage(){
 
 		// BEGIN EnglishLanguageGroup 
 		languageEnglish.gameName = "Latter Day Tiles - Temple Edition";
